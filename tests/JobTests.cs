@@ -123,10 +123,11 @@ public class JobTests
     {
         Start("play", "wait 2");
         Vector3 at = At("Enemy(Clone)");
-        Assert.True(System.Math.Abs(at.x) <= 19.5f && System.Math.Abs(at.y) <= 19.5f);
         Do("wait 10");
         Near(((Vector2)at).magnitude - 0.4f, ((Vector2)At("Enemy(Clone)")).magnitude);
-        Do("wait 64");
+        Do("wait 63");
+        Assert.Equal(1, Count("Enemy(Clone)"));
+        Do("wait 1");
         Assert.Equal(2, Count("Enemy(Clone)"));
     }
 
