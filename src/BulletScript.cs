@@ -14,10 +14,10 @@ public class BulletScript : MonoBehaviour
         mousePos = mainCam.ScreenToWorldPoint(Input.mousePosition);
         // Velocity points from the bullet toward the mouse; rotation uses the opposite vector, and
         // the +90 aligns the sprite.
-        Vector3 mousss = mousePos - transform.position;
+        Vector3 direction = mousePos - transform.position;
         Vector3 rotation = transform.position - mousePos;
         // Normalizing makes bullet speed equal force regardless of how far the mouse is.
-        rb.velocity = new Vector2(mousss.x, mousss.y).normalized * force;
+        rb.velocity = new Vector2(direction.x, direction.y).normalized * force;
         float rot = Mathf.Atan2(rotation.y, rotation.x) * Mathf.Rad2Deg;
         transform.rotation = Quaternion.Euler(0, 0, rot + 90);
     }
