@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class PentagonEnemyBar : MonoBehaviour
 {
-    GameObject peb;
+    GameObject enemy;
     Image img;
 
     // Start is called before the first frame update
@@ -12,7 +12,7 @@ public class PentagonEnemyBar : MonoBehaviour
         img = transform.GetChild(0).GetComponent<Image>();
         // Expects the hierarchy enemy, then canvas, then this bar, with the Image as the first
         // child.
-        peb = transform.parent.parent.gameObject;
+        enemy = transform.parent.parent.gameObject;
         transform.parent.GetComponent<Canvas>().worldCamera = Camera.main;
     }
 
@@ -27,7 +27,7 @@ public class PentagonEnemyBar : MonoBehaviour
 
     void FixedUpdate()
     {
-        transform.position = peb.transform.position;
+        transform.position = enemy.transform.position;
         // Stays 1.5 units below the enemy, updated in the physics step.
         transform.position += new Vector3(0,-1.5f);
     }
